@@ -1,0 +1,49 @@
+using UnityEngine;
+
+
+
+
+public class DontDestoryObject : MonoBehaviour
+{
+	
+	
+	
+	private static DontDestoryObject _instance;
+	
+	
+	
+	
+	
+	
+	
+	
+	private void Awake()
+		
+	{
+		
+		if (_instance == null)
+			
+		{
+			_instance = this;
+			
+			DontDestroyOnLoad(this);
+		}
+		
+		else if (this != _instance)
+			
+		{
+			
+			
+			
+			Destroy(gameObject);
+			
+		}
+	}
+	
+	private void Update()
+		
+	{
+		
+	}
+	
+}
