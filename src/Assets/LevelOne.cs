@@ -29,7 +29,8 @@ public class CleaningGame : MonoBehaviour {
 	public Vector2 aPosition1 = new Vector2(3, 3);	// Create Vector2.
 	// Use this for initialization
 	void Start () {
-	
+		GameManager.Instance.dirtCount = 0;
+		GameManager.Instance.foodCount = 0;
 	}
 
 	// Update is called once per frame
