@@ -220,15 +220,22 @@ public class StageTests
 	}
 
 	[Fact]
-	public void MiniGameCanBePlayedTwice()
+	public void MiniGameLeadsPatientOneToHappyFaceAndUnlocksLevelFive()
 	{
-		Game.Play("load MiniGame");
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("GameLevel", 4);
+		Game.Restart("tap Play", "tap Level4");
+		Assert.Contains("[scene LevelSelection]", Game.Run("tap Back"));
+		Game.Run("tap Level4");
 		PlayMiniGame();
-		Assert.Contains("[scene MiniGame]", Game.Run("load MiniGame"));
-		PlayMiniGame();
-		Assert.Contains("[scene LevelSelection]", Game.Run("tap NextButton"));
+		Assert.Contains("[scene HappyFace]", Game.Run("tap NextButton"));
+		Assert.Equal(5, PlayerPrefs.GetInt("GameLevel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("stagesUnlocked"));
-		Assert.Contains("[scene LevelSelection]", Game.Run("load MiniGame", "tap Back"));
+		Assert.Contains("[scene LevelSelection]", Game.Run("tap NextPatient", "tap Yes"));
+		Assert.Contains("Level5: active at 1, 0 angle 0 scale 1, 1 tk2dButton\n", Game.Show("Level5"));
+		Assert.Contains("Lock5: hidden", Game.Show("Lock5"));
+		Assert.Contains("Shadow: active at 1, 0", Game.Show("Shadow"));
+		Assert.Contains("Firebase event: Dressupcharacetr2", Game.Run("tap Level5"));
 	}
 
 	static void PlayMiniGame()
@@ -256,16 +263,22 @@ public class StageTests
 	public void HappyFaceOffersTheNextPatientOrTheWayHome()
 	{
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("GameLevel", 5);
-		var start = Game.Restart("tap Play", "tap Level1", "load HappyFace");
-		Assert.Contains("DMAD: event HappyFaceScene", start);
-		Assert.Contains("DMAD: cross promotion CP", start);
+		PlayerPrefs.SetInt("GameLevel", 8);
+		Game.Restart("tap Play", "tap Level4");
+		PlayMiniGame();
+		var happy = Game.Run("tap NextButton");
+		Assert.Contains("DMAD: event HappyFaceScene", happy);
+		Assert.Contains("DMAD: cross promotion CP", happy);
 		Assert.Contains("text \"HappyFace\"", Game.Show("SceneText"));
 		Assert.Contains("HomeButton: hidden", Game.Show("HomeButton"));
 		Assert.Contains("NextSurgeryPopup: active", Game.Run("tap NextPatient", "show NextSurgeryPopup"));
 		Assert.Contains("NextSurgeryPopup: hidden", Game.Run("key escape", "show NextSurgeryPopup"));
 		Assert.Contains("[scene LevelSelection]", Game.Run("tap NextPatient", "tap Yes"));
-		Game.Run("tap Level5", "load HappyFace");
+		Assert.Equal(8, PlayerPrefs.GetInt("GameLevel"));
+		Game.Run("tap Level8");
+		PlayMiniGame();
+		Assert.Contains("[scene HappyFace]", Game.Run("tap NextButton"));
+		Assert.Equal(8, PlayerPrefs.GetInt("GameLevel"));
 		Assert.Contains("NextPatient: hidden", Game.Show("NextPatient"));
 		Assert.Contains("OpenURL store://rate-us", Game.Run("tap Rate"));
 		Assert.Contains("OpenURL store://more-fun", Game.Run("tap MoreFun"));

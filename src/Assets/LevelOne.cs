@@ -82,7 +82,13 @@ public class CleaningGame : MonoBehaviour {
 		GameManager.Instance.StageSelected = GameManager.Instance.SaveplayerPrefs;
 
 		PlayerPrefs.SetInt ("stagesUnlocked" , GameManager.Instance.StageSelected);
-		Application.LoadLevel ("LevelSelection");
+		if (Tk2dGameManager.Instance.Chracter == 1) {
+			Tk2dGameManager.Instance.LevelId = 4;
+			if (PlayerPrefs.GetInt ("GameLevel") < 5) {
+				PlayerPrefs.SetInt ("GameLevel", 5);
+			}
+		}
+		Application.LoadLevel ("HappyFace");
 	}
 
 	public void PreviousScene(){
