@@ -79,7 +79,7 @@ public static class Host
 					break;
 				case "key":
 					Input.keyDown = Enum.Parse<KeyCode>(arg, true);
-					Step();
+					if (Engine.Frame()) { Input.keyDown = null; Engine.Frame(); }
 					Input.keyDown = null;
 					return;
 				case "type":
@@ -239,7 +239,7 @@ public static class Host
 		Button("Play", _ => menu.onPlayClick(), null, 0, -1).With<ScaleScript>();
 		Button("Rate", _ => menu.onRateUsClick(), null, -3, -3);
 		Button("MoreFun", _ => menu.onMoreFunClick(), null, 3, -3);
-		Make("RotatLeft", null, 0, 3).With<RotatLeft>();
+		Make("RotateLeft", null, 0, 3).With<RotateLeft>();
 		Make("LoadingBar", Make("LoadingScreen").With<LoadingScreen>()).Scale(0, 1);
 	}
 

@@ -17,6 +17,8 @@ public class MenuTests
 		Assert.Contains("OpenURL store://more-fun", Game.Run("tap MoreFun"));
 		Assert.Contains("exitMenu: active", Game.Run("key escape", "show exitMenu"));
 		Assert.Contains("exitMenu: hidden", Game.Run("key escape", "show exitMenu"));
+		Application.LoadLevel("MainMenu"); // a load that the key's frame carries out: the new scene sees no press
+		Assert.Contains("exitMenu: hidden", Game.Run("key escape", "show exitMenu"));
 		Assert.Contains("Application.Quit", Game.Run("key escape", "tap Exit"));
 		Assert.True(Engine.quit);
 		var play = Game.Play("tap Play");
@@ -166,12 +168,12 @@ public class MenuTests
 		Game.Play("wait 1.5");
 		Assert.Contains("scale 0.5, 1", Game.Show("LoadingBar"));
 		Assert.Contains("scale 0.8, 0.8", Game.Show("Play"));
-		Assert.Contains("RotatLeft: active at 0, 3 angle 270", Game.Show("RotatLeft"));
+		Assert.Contains("RotateLeft: active at 0, 3 angle 270 scale 1, 1 RotateLeft iTween", Game.Show("RotateLeft"));
 		Game.Run("wait 0.5");
 		Assert.Contains("scale 1, 1", Game.Show("Play"));
-		Assert.Contains("RotatLeft: active at 0, 2.3 angle 0", Game.Show("RotatLeft"));
+		Assert.Contains("RotateLeft: active at 0, 2.3 angle 0", Game.Show("RotateLeft"));
 		Assert.Contains("LoadingScreen: hidden", Game.Run("wait 1", "show LoadingScreen"));
-		Assert.Contains("RotatLeft: active at 0, 1.6 angle 0", Game.Run("wait 1", "show RotatLeft"));
+		Assert.Contains("RotateLeft: active at 0, 1.6 angle 0", Game.Run("wait 1", "show RotateLeft"));
 		Assert.Contains("alpha 0.95", Game.Run("load WristCheckUp", "down Thermometer", "show ThermoPointer"));
 		Assert.Contains("alpha 0.6 ", Game.Run("wait 0.5", "show ThermoPointer"));
 	}

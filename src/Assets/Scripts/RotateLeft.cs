@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class RotatLeft : MonoBehaviour {
+public class RotateLeft : MonoBehaviour {
 
     private bool isMove;
 	// Use this for initialization
