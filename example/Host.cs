@@ -79,9 +79,7 @@ public static class Host
 					break;
 				case "key":
 					Input.keyDown = Enum.Parse<KeyCode>(arg, true);
-					if (Engine.Frame()) { Input.keyDown = null; Engine.Frame(); }
-					Input.keyDown = null;
-					return;
+					break;
 				case "type":
 					if (TouchScreenKeyboard.current == null) Console.WriteLine("no keyboard is open");
 					else TouchScreenKeyboard.current.text = arg;

@@ -304,6 +304,7 @@ namespace UnityEngine
 			foreach (var r in routines.Where(r => r.at <= time + 1e-6).ToList()) { routines.Remove(r); if (r.who != null) Resume(r.who, r.routine); }
 			if (Input.mouseHeld && pressed != null && pressed.activeInHierarchy) pressed.SendMessage("OnMouseDrag");
 			Triggers();
+			Input.keyDown = null; // a key press lasts the one frame it is made in
 			if (pendingLevel == null) return false;
 			foreach (var o in Live()) if (o.transform.parent is null && !kept.Contains(o)) Destroy(o);
 			var level = pendingLevel;
