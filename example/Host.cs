@@ -378,7 +378,7 @@ public static class Host
 		g.NextButton = Button("NextButton", _ => g.changeScene(), null, 5, -4, false);
 		Button("Back", _ => g.PreviousScene(), null, -6, 4);
 		for (int i = 0; i < 8; i++)
-			Make("Dirt" + (i + 1), null, i - 3.5f, 2).Scale(0.5f, 0.5f).With<Animator>().With<BoxCollider2D>().With<sprayCollider>(d => d.surgerySceneObjects = g);
+			Make("Dirt" + (i + 1), null, i - 3.5f, 2).Scale(0.5f, 0.5f).With<Animator>().With<BoxCollider2D>().With<SprayCollider>(d => d.surgerySceneObjects = g);
 		var food = new GameObject[7];
 		for (int i = 0; i < 7; i++)
 			food[i] = Make("DirtyFood" + (i + 1), null, i - 3, -1).Scale(0.5f, 0.5f).With<Animator>(Off).With<BoxCollider2D>().With<AudioSource>().With<VaccumCollider>(v => v.surgerySceneObjects = g);

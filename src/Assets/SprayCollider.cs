@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public class sprayCollider : MonoBehaviour {
+public class SprayCollider : MonoBehaviour {
 
 	public CleaningGame surgerySceneObjects;
 
