@@ -21,7 +21,6 @@ public class AvatarLevelScript : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Saved_Avatar") != 0)
 		{
 			Avatar_Number = PlayerPrefs.GetInt("Saved_Avatar");
-			Avatar_Number = Avatar_Number;
 			Dp_Preview.GetComponent<tk2dSprite>().SetSprite( "" +Avatar_Number);
 			DP_inGame.GetComponent<tk2dSprite>().SetSprite("" +Avatar_Number);
 		}
