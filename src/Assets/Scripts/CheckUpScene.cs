@@ -66,14 +66,14 @@ public class CheckUpScene : MonoBehaviour {
 		{
 			if (Tk2dGameManager.Instance.Chracter == 1) {
 				Tk2dGameManager.Instance.LevelId = 2;
-				int num = PlayerPrefs.GetInt ("GameLevel");
-				if (num < 3) {
+				int gamelevel = PlayerPrefs.GetInt ("GameLevel");
+				if (gamelevel < 3) {
 					PlayerPrefs.SetInt ("GameLevel", 3);
 				}
 			} else {	
 				Tk2dGameManager.Instance.LevelId = 6;
-				int num1 = PlayerPrefs.GetInt ("GameLevel");
-				if (num1 < 7) {
+				int gamelevel = PlayerPrefs.GetInt ("GameLevel");
+				if (gamelevel < 7) {
 					PlayerPrefs.SetInt ("GameLevel", 7);
 				}
 			}
@@ -88,14 +88,14 @@ public class CheckUpScene : MonoBehaviour {
 		
 		if (Tk2dGameManager.Instance.Chracter == 1) {
 			Tk2dGameManager.Instance.LevelId = 2;
-			int num = PlayerPrefs.GetInt ("GameLevel");
-			if (num < 3) {
+			int gamelevel = PlayerPrefs.GetInt ("GameLevel");
+			if (gamelevel < 3) {
 				PlayerPrefs.SetInt ("GameLevel", 3);
 			}
 		} else {	
 			Tk2dGameManager.Instance.LevelId = 6;
-			int num1 = PlayerPrefs.GetInt ("GameLevel");
-			if (num1 < 7) {
+			int gamelevel = PlayerPrefs.GetInt ("GameLevel");
+			if (gamelevel < 7) {
 				PlayerPrefs.SetInt ("GameLevel", 7);
 			}
 		}
